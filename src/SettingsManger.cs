@@ -42,12 +42,11 @@ namespace SimpleScreenshot
         public static string GetScrenshotSavePath()
         {
             // "DesktopDir" and "ExecuteDir" are keywords; any other value is returned as a literal
-            // path. ExecuteDir uses the current working directory, which may differ from the
-            // program's folder.
+            // path. ExecuteDir uses the program's folder.
             if (ScreenshotSavePath == "DesktopDir")
                 return Environment.ExpandEnvironmentVariables("%USERPROFILE%") + "\\Desktop";
             if(ScreenshotSavePath == "ExecuteDir")
-                return Environment.CurrentDirectory+"\\Screenshots";
+                return System.Windows.Forms.Application.StartupPath+"\\Screenshots";
             return ScreenshotSavePath;
         }
     }

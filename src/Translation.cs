@@ -35,6 +35,7 @@ namespace SimpleScreenshot
                     if(isDefault)DefultStrings.Add(splitt[0], splitt[1]);else Strings.Add(splitt[0], splitt[1]);
                     
                 }
+                rd.Close();
             }
             catch (Exception e)
             {

@@ -48,7 +48,7 @@ namespace SimpleScreenshot
             Environment.SetEnvironmentVariable("USERPROFILE", "/home/user");
             Assert.Equal("/home/user\\Desktop", SettingsManger.GetScrenshotSavePath());
             SettingsManger.ScreenshotSavePath = "ExecuteDir";
-            Assert.Equal(Environment.CurrentDirectory + "\\Screenshots", SettingsManger.GetScrenshotSavePath());
+            Assert.Equal(Application.StartupPath + "\\Screenshots", SettingsManger.GetScrenshotSavePath());
             SettingsManger.ScreenshotSavePath = "/tmp/shots";
             Assert.Equal("/tmp/shots", SettingsManger.GetScrenshotSavePath());
         }
